@@ -87,11 +87,12 @@ namespace SqlServer
                         Send(stream, answer.ToArray());
                     }
                 }
-                catch (EndOfStreamException)
-                {
-                }
                 catch (IOException)
                 {
+                }
+                catch (NotSupportedException e)
+                {
+                    Console.Error.WriteLine(e.Message);
                 }
             }
         }
@@ -199,7 +200,7 @@ namespace SqlServer
                             }
                         }
                     }
-                    catch (SqliteException e)
+                    catch (Exception e)
                     {
                         Token(writer, 0xAA, w => { w.Write(50000); w.Write((byte)1); w.Write((byte)16); w.Write((ushort)e.Message.Length); w.Write(Encoding.Unicode.GetBytes(e.Message)); BVarChar(w, "SqlServer stand-in"); BVarChar(w, ""); w.Write(1); });
                         Done(writer, done, (ushort)(done == 0xFF ? 0x03 : 0x02), 0, 0);
